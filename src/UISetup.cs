@@ -809,7 +809,7 @@ public class UISetup : MonoBehaviour {
                 List<string> names = new List<string>();
                 for (int i = 0; i < users.Count; i++)
                 {
-                    names.Add(users[i].transform.FindChild("InputField").GetComponent<InputField>().text);
+                    names.Add(users[i].GetComponent<InputField>().text);
                 }
                 bool found = false;
                 int nPlayer = 1;
@@ -829,11 +829,11 @@ public class UISetup : MonoBehaviour {
                 {
                     if (!this.user_content.GetChild(i).name.Equals("ADDUser"))
                     {
-                        string text2 = this.user_content.transform.GetChild(i).FindChild("InputField").GetComponent<InputField>().text.Trim();
+                        string text2 = this.user_content.transform.GetChild(i).GetComponent<InputField>().text.Trim();
                         if (!isSet && text2.Equals(string.Empty))
                         {
                             isSet = true;
-                            this.user_content.transform.GetChild(i).FindChild("InputField").GetComponent<InputField>().text = "Player " + nPlayer;
+                            this.user_content.transform.GetChild(i).GetComponent<InputField>().text = "Player " + nPlayer;
                             // n is the 1-based position of the blank row, so the default picture
                             // is "playerN" for that position.
                             this.playerImage.Add(Resources.Load<Sprite>("Sprites/All/players/player" + n));
@@ -941,11 +941,11 @@ public class UISetup : MonoBehaviour {
             }
             foreach (Transform current in list3)
             {
-                string text = current.transform.FindChild("InputField").transform.FindChild("Text").transform.GetComponent<Text>().text;
+                string text = current.transform.FindChild("Text").transform.GetComponent<Text>().text;
                 text = text.Trim();
                 if (!text.Equals(string.Empty))
                 {
-                    list.Add(current.transform.FindChild("InputField").transform.FindChild("Text").transform.GetComponent<Text>().text);
+                    list.Add(current.transform.FindChild("Text").transform.GetComponent<Text>().text);
                     list2.Add(current.transform.FindChild("user_picture").GetComponent<Image>().sprite);
                 }
             }
@@ -1050,7 +1050,7 @@ public class UISetup : MonoBehaviour {
         if (this.keyboard != null && this.iskeyboardOpen)
         {
             this.nameFromKeyboard = this.keyboard.text;
-            this.tempPlayerBtn.transform.parent.FindChild("InputField").GetComponent<InputField>().text = this.nameFromKeyboard;
+            this.tempPlayerBtn.transform.parent.GetComponent<InputField>().text = this.nameFromKeyboard;
         }
         if (this.keyboard != null && this.keyboard.done)
         {
@@ -1075,7 +1075,7 @@ public class UISetup : MonoBehaviour {
             {
                 if (!this.user_content.GetChild(i).name.Equals("ADDUser"))
                 {
-                    this.user_content.GetChild(i).FindChild("InputField").GetComponent<InputField>().text = this.playerName[num];
+                    this.user_content.GetChild(i).GetComponent<InputField>().text = this.playerName[num];
                     this.user_content.GetChild(i).FindChild("user_picture").GetComponent<Image>().sprite = this.playerImage[num];
                 }
                 num++;
@@ -1093,7 +1093,7 @@ public class UISetup : MonoBehaviour {
         {
             this.nameFromKeyboard = string.Empty;
             this.choosePicturePanel.gameObject.SetActive(false);
-            this.keyboard = TouchScreenKeyboard.Open(string.Empty + this.tempPlayerBtn.transform.parent.FindChild("InputField").FindChild("Text").GetComponent<Text>().text, TouchScreenKeyboardType.ASCIICapable);
+            this.keyboard = TouchScreenKeyboard.Open(string.Empty + this.tempPlayerBtn.transform.parent.FindChild("Text").GetComponent<Text>().text, TouchScreenKeyboardType.ASCIICapable);
             this.iskeyboardOpen = true;
         }
     }
