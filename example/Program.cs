@@ -18,6 +18,7 @@ public static class Program
         Scenes.Register(language, edition);
         EngineHost.LoadScene(0);
         EngineHost.RunSeconds(1.5);
+        Look();
         Console.WriteLine("commands: click NAME [N], type TEXT, key Escape, pause, resume, wait SECONDS, look, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
