@@ -35,7 +35,7 @@ public class RoundTests
         Click("btn_truth", 1, 0.2);
         Click("btn_dare");
         Assert.Equal("Truth", Text("txt_typeOfGame"));
-        Assert.Equal(1, UI.truthShown.Count);
+        Assert.Single(UI.truthShown);
         Assert.Equal(3, UI.daresShown.Count);
     }
 
