@@ -49,6 +49,21 @@ namespace UnityEngine
         /// <summary>Every object of the scene goes, then the scene built at this index wakes.</summary>
         public static void LoadScene(int buildIndex)
         {
+            Clear();
+            loading = true;
+            scenes[buildIndex]();
+            loading = false;
+            foreach (GameObject gameObject in objects.ToArray())
+            {
+                if (gameObject.transform.parent == null)
+                {
+                    Awaken(gameObject);
+                }
+            }
+        }
+
+        private static void Clear()
+        {
             foreach (GameObject gameObject in objects)
             {
                 gameObject.destroyed = true;
@@ -60,16 +75,6 @@ namespace UnityEngine
             pendingScene = null;
             EventSystem.current = new EventSystem();
             TouchScreenKeyboard.open = null;
-            loading = true;
-            scenes[buildIndex]();
-            loading = false;
-            foreach (GameObject gameObject in objects.ToArray())
-            {
-                if (gameObject.transform.parent == null)
-                {
-                    Awaken(gameObject);
-                }
-            }
         }
 
         public static void Frame()
@@ -190,8 +195,7 @@ namespace UnityEngine
         public static void Reset()
         {
             scenes.Clear();
-            scenes[-1] = () => { };
-            LoadScene(-1);
+            Clear();
             PlayerPrefs.values.Clear();
             Output.Clear();
             Application.platform = RuntimePlatform.Android;
