@@ -110,9 +110,12 @@ public static class Scenes
         rateMe.btn_yes = Btn("btn_rateYes", rateUs, "txt_yes");
         rateMe.btn_later = Btn("btn_rateLater", rateUs, "txt_later");
         rateMe.btn_never = Btn("btn_rateNever", rateUs, "txt_never");
-        (rateMe.txt_yes = Label(rateMe.btn_yes)).text = "Yes, let's go! :-)";
-        (rateMe.txt_later = Label(rateMe.btn_later)).text = "Later";
-        (rateMe.txt_never = Label(rateMe.btn_never)).text = "Never";
+        rateMe.txt_yes = Label(rateMe.btn_yes);
+        rateMe.txt_later = Label(rateMe.btn_later);
+        rateMe.txt_never = Label(rateMe.btn_never);
+        rateMe.txt_yes.text = "Yes, let's go! :-)";
+        rateMe.txt_later.text = "Later";
+        rateMe.txt_never.text = "Never";
     }
 
     private static void BuildRules(Transform canvas, Functionality game, UISetup ui)

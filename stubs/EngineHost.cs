@@ -81,7 +81,8 @@ namespace UnityEngine
         {
             frame++;
             time = frame * Step;
-            foreach (MonoBehaviour behaviour in ActiveBehaviours())
+            List<MonoBehaviour> behaviours = ActiveBehaviours();
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
                 {
@@ -89,7 +90,7 @@ namespace UnityEngine
                     Send(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in ActiveBehaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.started && behaviour.gameObject.activeInHierarchy)
                 {
