@@ -128,13 +128,14 @@ public static class Scenes
         Transform bloc1 = Img("img_bloc1", rules).transform;
         Transform bloc2 = Img("img_bloc2", rules).transform;
         Transform bloc3 = Img("img_bloc3", rules).transform;
-        Txt("txt_1", bloc1);
-        Txt("txt_2", bloc1);
-        Txt("txt_3", bloc2);
-        Txt("txt_4", bloc2);
-        Txt("txt_5", bloc3);
-        Txt("txt_7", Txt("txt_6", bloc3).transform);
-        Txt("txt_9", Txt("txt_8", bloc3).transform);
+        // The scene holds the French block texts; Rules.Start writes the English ones.
+        Txt("txt_1", bloc1, "Entrez le nom des joueurs");
+        Txt("txt_2", bloc1, "(alias le Roi de la Montagne)");
+        Txt("txt_3", bloc2, "Chaque joueur reçoit son tour automatiquement, puis il/elle doit faire un choix");
+        Txt("txt_4", bloc2, "(Attention ! Les conséquences\npeuvent être hilarantes, et elles le seront)");
+        Txt("txt_5", bloc3, "Un joueur doit choisir entre Action ou Vérité. Le « Gage » est une 3e option si un joueur refuse de faire l’Action ou de dire la Vérité.");
+        Txt("txt_7", Txt("txt_6", bloc3, "SIMPLE COMME BONJOUR !").transform, "SIMPLE COMME BONJOUR !");
+        Txt("txt_9", Txt("txt_8", bloc3, "ET MAINTENANT, JOUONS").transform, "ET MAINTENANT, JOUONS");
         Btn("back", rules, null, game._ShowHomeScreenFromRules);
     }
 

@@ -28,9 +28,9 @@ public class HomeTests
     }
 
     [Theory]
-    [InlineData("EN", "Play", "Rules", "Rate us", "Other games")]
-    [InlineData("FR", "Jouer", "Règles", "Note-nous", "Autres jeux")]
-    public void HomeIsInTheChosenLanguageAndEdition(string language, string play, string rules, string rate, string otherGames)
+    [InlineData("EN", "Play", "Rules", "Rate us", "Other games", "Enter the players’ names")]
+    [InlineData("FR", "Jouer", "Règles", "Note-nous", "Autres jeux", "Entrez le nom des joueurs")]
+    public void HomeIsInTheChosenLanguageAndEdition(string language, string play, string rules, string rate, string otherGames, string firstRule)
     {
         Start(language, UISetup.EnumGameMods.Hot);
         Assert.Equal(play, Label("btn_play"));
@@ -43,6 +43,8 @@ public class HomeTests
         string rulesFile = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "rules_" + language + ".txt"));
         Assert.Equal(rulesFile, UI.rules.text);
         Assert.Equal(rules, UI.title.text);
+        Click("btn_rules");
+        Assert.Equal(firstRule, Text("txt_1"));
     }
 
     [Fact]
