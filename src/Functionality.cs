@@ -534,7 +534,7 @@ public class Functionality : MonoBehaviour {
 
     IEnumerator HideSettings()
     {
-        Animator animPlay = _Settings.GetComponent<Animator>();
+        Animator animPlay = _Play.GetComponent<Animator>();
         animPlay.SetBool("Gag2", false);
         animPlay.SetBool("Play2", false);
         Animator animSettings = _Settings.GetComponent<Animator>();

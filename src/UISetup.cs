@@ -378,7 +378,7 @@ public class UISetup : MonoBehaviour {
         this.updateErrorPanel("internet");
         this.txt_doneWithTruthOrDare.text = this.translations[27];
         this.removePlayerPanel.GetChild(0).FindChild("error_title").GetComponent<Text>().text = string.Empty + this.translations[28];
-        this.removePlayerPanel.GetChild(0).FindChild("error_message").GetComponent<Text>().text = string.Empty + this.translations[29] + " this person ?";
+        this.removePlayerPanel.GetChild(0).FindChild("error_message").GetComponent<Text>().text = string.Empty + this.translations[29] + (this.language.Equals("FR") ? " cette personne ?" : " this person ?");
         this.removePlayerPanel.GetChild(0).FindChild("btn_no").FindChild("txt_dont_delete_player").GetComponent<Text>().text = string.Empty + this.translations[31];
         this.removePlayerPanel.GetChild(0).FindChild("btn_yes").FindChild("txt_delete_player").GetComponent<Text>().text = string.Empty + this.translations[30];
         this.choosePicturePanel.FindChild("btn_takePicture").FindChild("txt_takePicture").GetComponent<Text>().text = string.Empty + this.translations[33];
@@ -784,12 +784,13 @@ public class UISetup : MonoBehaviour {
         {
             n++;
             string text = current.transform.transform.FindChild("Text").transform.GetComponent<Text>().text;
-            // A row whose name is blank or only spaces is given the first free "Player n" name,
-            // both in its field and in playerName.
+            // A row whose name is blank or only spaces is given the first free "Player n" name
+            // ("Joueur n" in French), both in its field and in playerName.
             text = text.Trim();
             if (!text.Equals(string.Empty))
             {
                 this.playerName.Add(current.transform.transform.FindChild("Text").transform.GetComponent<Text>().text);
+                this.playerImage.Add(current.transform.FindChild("user_picture").GetComponent<Image>().sprite);
             }
             else
             {
@@ -811,11 +812,12 @@ public class UISetup : MonoBehaviour {
                 {
                     names.Add(users[i].GetComponent<InputField>().text);
                 }
+                string defaultName = this.language.Equals("FR") ? "Joueur " : "Player ";
                 bool found = false;
                 int nPlayer = 1;
                 while (!found)
                 {
-                    if (names.Contains("Player " + nPlayer))
+                    if (names.Contains(defaultName + nPlayer))
                     {
                         nPlayer++;
                     }
@@ -833,15 +835,15 @@ public class UISetup : MonoBehaviour {
                         if (!isSet && text2.Equals(string.Empty))
                         {
                             isSet = true;
-                            this.user_content.transform.GetChild(i).GetComponent<InputField>().text = "Player " + nPlayer;
+                            this.user_content.transform.GetChild(i).GetComponent<InputField>().text = defaultName + nPlayer;
                             // n is the 1-based position of the blank row, so the default picture
                             // is "playerN" for that position.
                             this.playerImage.Add(Resources.Load<Sprite>("Sprites/All/players/player" + n));
                         }
                     }
                 }
-                text = "Player " + nPlayer;
-                this.playerName.Add("Player " + nPlayer);
+                text = defaultName + nPlayer;
+                this.playerName.Add(defaultName + nPlayer);
             }
         }
         if (this.playerName.Count >= 2)
@@ -906,7 +908,7 @@ public class UISetup : MonoBehaviour {
         }
         else
         {
-            this.removePlayerPanel.GetChild(0).FindChild("error_message").GetComponent<Text>().text = string.Empty + this.translations[29] + " this person ?";
+            this.removePlayerPanel.GetChild(0).FindChild("error_message").GetComponent<Text>().text = string.Empty + this.translations[29] + (this.language.Equals("FR") ? " cette personne ?" : " this person ?");
         }
         if (!this.removePlayerPanel.gameObject.activeInHierarchy)
         {
@@ -925,7 +927,7 @@ public class UISetup : MonoBehaviour {
             this.removePlayerPanel.gameObject.SetActive(false);
         }
         // Unity delays Object.Destroy until the end of the frame, so the row below is still a
-        // child here. Only rows with a non-blank name are counted as remaining.
+        // child here, so it is skipped. Only rows with a non-blank name are counted as remaining.
         UnityEngine.Object.Destroy(this.tempPlayer.gameObject);
         if (this.playerName.Count != 0)
         {
@@ -934,7 +936,7 @@ public class UISetup : MonoBehaviour {
             List<Transform> list3 = new List<Transform>();
             for (int i = 0; i < this.user_content.childCount; i++)
             {
-                if (this.user_content.GetChild(i).name.Equals("USER"))
+                if (this.user_content.GetChild(i).name.Equals("USER") && this.user_content.GetChild(i) != this.tempPlayer)
                 {
                     list3.Add(this.user_content.GetChild(i));
                 }

@@ -99,4 +99,27 @@ public class PlayersTests
         Click("btnNextPlayer");
         Assert.Equal("Player 1", Text("txt_name"));
     }
+
+    [Fact]
+    public void ChangingPlayersDuringAGameKeepsTheirPicturesAndTheTurn()
+    {
+        Start("EN", UISetup.EnumGameMods.Family);
+        Click("btn_play");
+        Click("ADDUser");
+        Click("btn_picture", 2);
+        Click("btn_gallery");
+        Click("btn_continue");
+        Click("btnNextPlayer");
+        Assert.Equal("Player 2", Text("txt_name"));
+
+        // Back to choosing players mid-game, as the settings' add-or-remove button does.
+        EngineHost.Find("Canvas").GetComponent<Functionality>()._ShowChoosePlayer();
+        EngineHost.RunSeconds(1);
+        Assert.Equal("Add or remove players", Text("txt_whoIsPlaying"));
+        Assert.Equal("library picture", Picture("user_picture", 2).name);
+        Click("btn_remove", 1);
+        Click("btn_yes");
+        Click("btn_continue");
+        Assert.Equal("Player 2", Text("txt_name"));
+    }
 }
