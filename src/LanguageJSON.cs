@@ -23,7 +23,6 @@ public class LanguageJSON : MonoBehaviour
     {
         translations = new List<string>();
         JsonData readText = JsonMapper.ToObject(jsonString);
-        ReturnJSON temp = new ReturnJSON();
         for (int i = 0; i < readText[key1].Count; i++)
         {
             translations.Add(readText[key1][i][key2].ToString());

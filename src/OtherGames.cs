@@ -10,7 +10,6 @@ public class OtherGames : MonoBehaviour {
     Sprite game1Sp, game2Sp;
 	// Use this for initialization
 	void Start () {
-        links = new List<string>();
         // The links are read from the ANDROID array, and their order sets the indices used below:
         // French family, hot and drinking at 0–2, then English at 3–5.
         links = ReturnJSON.ReadingJSon("JSON/All/links", "ANDROID", "ALL");

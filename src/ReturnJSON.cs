@@ -8,25 +8,24 @@ public class ReturnJSON : MonoBehaviour
     /// Each read swaps in a new list, so callers keep the list they got and later reads do not
     /// change it.
     /// </summary>
-    public static List<string> fiesta;
+    public static List<string> entries;
     
     public static List<string> ReadingJSon(string locationOfFile, string key1, string key2)
     {
        TextAsset json = Resources.Load<TextAsset>(locationOfFile);
 
         ProcessJSON(json.text,key1,key2);
-        return fiesta;
+        return entries;
     }
 
     private static void ProcessJSON(string jsonString,string key1, string key2)
     {
-        fiesta = new List<string>();
+        entries = new List<string>();
         JsonData readText = JsonMapper.ToObject(jsonString);
-        ReturnJSON temp = new ReturnJSON();
         // Expects the JSON as {key1: [{key2: value}, ...]}; a missing key throws.
         for (int i = 0; i < readText[key1].Count; i++)
         {
-            fiesta.Add(readText[key1][i][key2].ToString());
+            entries.Add(readText[key1][i][key2].ToString());
         }
     }
 }
