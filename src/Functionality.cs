@@ -83,10 +83,8 @@ public class Functionality : MonoBehaviour {
     public void _chooseJsonVal()
     {
         // Replaces both lists, so only the valentine pack is played.
-        List<string> jsonPackFirstVal = new List<string>();
-        jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Verites_Valentine", "verites", "hot");
-        List<string> jsonPackSecVal = new List<string>();
-        jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Actions_Valentine", "actions", "hot");
+        List<string> jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Verites_Valentine", "verites", "hot");
+        List<string> jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Actions_Valentine", "actions", "hot");
         uiSetup.thruth = new List<string>();
         uiSetup.dare = new List<string>();
         foreach (string str in jsonPackFirstVal)
@@ -105,16 +103,14 @@ public class Functionality : MonoBehaviour {
     /// </summary>
     public void _chooseJsonAll()
     {
-        List<string> jsonPackFirstVal = new List<string>();
-        jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Verites_Valentine", "verites", "hot");
+        List<string> jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Verites_Valentine", "verites", "hot");
        
         foreach (string str in jsonPackFirstVal)
         {
             uiSetup.thruth.Add(str);
         }
        
-        List<string> jsonPackSecVal = new List<string>();
-        jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Actions_Valentine", "actions", "hot");
+        List<string> jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/hot/valentine/Actions_Valentine", "actions", "hot");
         foreach (string str in jsonPackSecVal)
         {
             uiSetup.dare.Add(str);
@@ -125,14 +121,12 @@ public class Functionality : MonoBehaviour {
     /// Appends the extra pack to the current lists; calling it twice adds every entry twice.
     /// </summary>
     public void _playExtraPack() {
-        List<string> jsonPackFirstVal = new List<string>();
-        jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/family/extra/extra_pack_verites", "extra_verites", "normal");
+        List<string> jsonPackFirstVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/family/extra/extra_pack_verites", "extra_verites", "normal");
         foreach (string str in jsonPackFirstVal)
         {
             uiSetup.thruth.Add(str);
         }
-        List<string> jsonPackSecVal = new List<string>();
-        jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/family/extra/extra_pack_actions", "extra_actions", "normal");
+        List<string> jsonPackSecVal = ReturnJSON.ReadingJSon("JSON/" + uiSetup.language + "/family/extra/extra_pack_actions", "extra_actions", "normal");
         foreach (string str in jsonPackSecVal)
         {
             uiSetup.dare.Add(str);
@@ -159,8 +153,8 @@ public class Functionality : MonoBehaviour {
         {
 
 
-            uiSetup.transform.GetComponent<Functionality>()._Home.transform.FindChild("btn_packVal").gameObject.SetActive(false);
-            uiSetup.transform.GetComponent<Functionality>()._Home.transform.FindChild("btn_packValDONE").gameObject.SetActive(true);
+            _Home.transform.FindChild("btn_packVal").gameObject.SetActive(false);
+            _Home.transform.FindChild("btn_packValDONE").gameObject.SetActive(true);
         }
 
     }
@@ -261,9 +255,9 @@ public class Functionality : MonoBehaviour {
         
         // 0 means the players are valid; 1, 2 and 3 pick the player, name or sprite error text.
         // Any other value does nothing.
-        int continueNEcessary = uiSetup.continueToTheNextScreen();
+        int continueNecessary = uiSetup.continueToTheNextScreen();
     
-        if (continueNEcessary == 0){
+        if (continueNecessary == 0){
         
             _Home.SetActive(false);
         _Rules.SetActive(false);
@@ -287,13 +281,13 @@ public class Functionality : MonoBehaviour {
         
         }
 
-        else if (continueNEcessary == 1){
+        else if (continueNecessary == 1){
             _showPopUpError("player");
         }
-        else if (continueNEcessary == 2){
+        else if (continueNecessary == 2){
             _showPopUpError("name");
         }
-        else if (continueNEcessary == 3) {
+        else if (continueNecessary == 3) {
             _showPopUpError("sprite");
         }
         
@@ -566,19 +560,19 @@ public class Functionality : MonoBehaviour {
     }
     IEnumerator ContinueFirstRound()
     {
-        Animator animSettings = _Play.GetComponent<Animator>();
-        animSettings.SetBool("Play1", false);
+        Animator animPlay = _Play.GetComponent<Animator>();
+        animPlay.SetBool("Play1", false);
         if (gagStep != 2)
         {
-            animSettings.SetBool("Play2", true);
+            animPlay.SetBool("Play2", true);
         }
         else
         {
-            animSettings.SetBool("Gag2", true);
+            animPlay.SetBool("Gag2", true);
         }
         // Gag2 is set to true whatever the branch above chose.
-        animSettings.SetBool("Gag1", false);
-        animSettings.SetBool("Gag2", true);
+        animPlay.SetBool("Gag1", false);
+        animPlay.SetBool("Gag2", true);
         _Finish.SetActive(false);
         if (_Play.transform.FindChild("secondRound").gameObject.activeInHierarchy)
         {
@@ -597,18 +591,18 @@ public class Functionality : MonoBehaviour {
             uiSetup.turnPerAll++;
         }
         uiSetup.turnPerPlayer++;
-        Animator animSettings = _Play.GetComponent<Animator>();
-        animSettings.SetBool("Play1", false);
+        Animator animPlay = _Play.GetComponent<Animator>();
+        animPlay.SetBool("Play1", false);
         if (gagStep != 2 )
         {
-        animSettings.SetBool("Play2", true);
+        animPlay.SetBool("Play2", true);
         }
         else
         {
-            animSettings.SetBool("Gag2", true);
+            animPlay.SetBool("Gag2", true);
         }
-        animSettings.SetBool("Gag1", false);
-        animSettings.SetBool("Gag2", true);
+        animPlay.SetBool("Gag1", false);
+        animPlay.SetBool("Gag2", true);
         _Finish.SetActive(false);
         if (_Play.transform.FindChild("secondRound").gameObject.activeInHierarchy)
         {
@@ -620,11 +614,11 @@ public class Functionality : MonoBehaviour {
 
     IEnumerator ShowGag()
     {
-        Animator animSettings = _Play.GetComponent<Animator>();
-        animSettings.SetBool("Play1", false);
-        animSettings.SetBool("Play2", false);
-        animSettings.SetBool("Gag1", true);
-        animSettings.SetBool("Gag2", false);
+        Animator animPlay = _Play.GetComponent<Animator>();
+        animPlay.SetBool("Play1", false);
+        animPlay.SetBool("Play2", false);
+        animPlay.SetBool("Gag1", true);
+        animPlay.SetBool("Gag2", false);
         yield return new WaitForSeconds(0.6f);
         uiSetup.updateEveryRound();
         uiSetup._changeGag();
