@@ -273,7 +273,6 @@ public class UISetup : MonoBehaviour {
         // Every game starts with the first player. PlayerNumber is a 1-based index into playerName
         // and colors and also picks the "playerN" background sprite.
         UnityEngine.PlayerPrefs.SetInt("PlayerNumber", 1);
-        this.translations = new List<string>();
         // Any language other than "FR" falls back to the English strings, while the content and
         // sprite paths still use the raw language code.
         if (this.language.Equals("FR"))
@@ -299,10 +298,6 @@ public class UISetup : MonoBehaviour {
         this.round = 1;
         this.playerName = new List<string>();
         this.playerImage = new List<Sprite>();
-        this.thruth = new List<string>();
-        this.dare = new List<string>();
-        this.gagesThruth = new List<string>();
-        this.gagesDare = new List<string>();
         // The file name is the key inside each JSON asset, while the folder comes from
         // versionOptions, so the two may differ ("PICOLE" folder, "fiesta" key).
         string file = "normal";
@@ -337,9 +332,6 @@ public class UISetup : MonoBehaviour {
         this.img_logo.sprite = this.spr_logo;
         this.img_smallLogo.sprite = this.spr_smallLogo;
         this.img_background_play.sprite = this.spr_background_play_temp;
-        // colors has ten entries, so PlayerNumber must stay between 1 and 10. The row limit in
-        // Update keeps the player count at that size.
-        Color color = UISetup.hexToColor(this.colors[UnityEngine.PlayerPrefs.GetInt("PlayerNumber", 1) - 1]);
         this.btn_rules.GetComponent<Image>().sprite = this.rulesAndRate[this.versionNo];
         this.btn_rate.GetComponent<Image>().sprite = this.rulesAndRate[this.versionNo];
         this.btn_play.transform.FindChild("Text").GetComponent<Text>().text = this.translations[5];
@@ -351,24 +343,24 @@ public class UISetup : MonoBehaviour {
         this.txt_buttonContinue.text = this.translations[8];
         // Only rows named "USER" are editable name fields. The add button row is named "ADDUser"
         // and is left out.
-        List<Transform> list = new List<Transform>();
+        List<Transform> rows = new List<Transform>();
         for (int i = 0; i < this.user_content.childCount; i++)
         {
             if (this.user_content.GetChild(i).name.Equals("USER"))
             {
-                list.Add(this.user_content.GetChild(i));
+                rows.Add(this.user_content.GetChild(i));
             }
         }
-        foreach (Transform current in list)
+        foreach (Transform row in rows)
         {
-            current.transform.FindChild("Placeholder").GetComponent<Text>().text = this.translations[19];
-            InputField component = current.transform.GetComponent<InputField>();
-            component.contentType = InputField.ContentType.Standard;
+            row.FindChild("Placeholder").GetComponent<Text>().text = this.translations[19];
+            InputField inputField = row.GetComponent<InputField>();
+            inputField.contentType = InputField.ContentType.Standard;
             // Names are capped at 30 characters, and the ASCII-capable keyboard is requested on
             // mobile.
-            component.characterLimit = 30;
-            component.inputType = InputField.InputType.Standard;
-            component.keyboardType = TouchScreenKeyboardType.ASCIICapable;
+            inputField.characterLimit = 30;
+            inputField.inputType = InputField.InputType.Standard;
+            inputField.keyboardType = TouchScreenKeyboardType.ASCIICapable;
         }
         this.txt_OnYourTurn.text = this.translations[10];
         this.txt_buttonDare.text = this.translations[11];
@@ -600,6 +592,8 @@ public class UISetup : MonoBehaviour {
         this.txt_name.text = this.playerName[UnityEngine.PlayerPrefs.GetInt("PlayerNumber") - 1];
         this.img_logo.sprite = this.spr_logo;
         this.img_background_play.sprite = this.spr_background_play_temp;
+        // colors has ten entries, so PlayerNumber must stay between 1 and 10. The row limit in
+        // Update keeps the player count at that size.
         Color color = UISetup.hexToColor(this.colors[UnityEngine.PlayerPrefs.GetInt("PlayerNumber", 1) - 1]);
         this.txt_down.transform.parent.FindChild("btn_gage").GetComponent<Image>().color = color;
         this.txt_down.transform.parent.FindChild("btn_gage").FindChild("Text").GetComponent<Text>().text = string.Empty + this.translations[42];
@@ -655,14 +649,12 @@ public class UISetup : MonoBehaviour {
     private IEnumerator startPlayerEnum()
     {
         GameObject addButton = null;
-        int usersForTune = 0;
         List<GameObject> users = new List<GameObject>();
         for (int i = 0; i < this.user_content.childCount; i++)
         {
             if (!this.user_content.transform.GetChild(i).name.Equals("ADDUser"))
             {
                 users.Add(this.user_content.GetChild(i).gameObject);
-                usersForTune++;
             }
             else
             {
@@ -743,22 +735,22 @@ public class UISetup : MonoBehaviour {
     /// </summary>
     public void _saveNames()
     {
-        List<GameObject> list = new List<GameObject>();
+        List<GameObject> rows = new List<GameObject>();
         for (int i = 0; i < this.user_content.childCount; i++)
         {
             if (!this.user_content.transform.GetChild(i).name.Equals("ADDUser"))
             {
-                list.Add(this.user_content.GetChild(i).gameObject);
+                rows.Add(this.user_content.GetChild(i).gameObject);
             }
         }
-        List<string> list2 = new List<string>();
-        for (int i = 0; i < list.Count; i++)
+        List<string> names = new List<string>();
+        for (int i = 0; i < rows.Count; i++)
         {
-            list2.Add(list[i].transform.FindChild("Text").GetComponent<Text>().text);
+            names.Add(rows[i].transform.FindChild("Text").GetComponent<Text>().text);
         }
-        for (int i = 0; i < list2.Count; i++)
+        for (int i = 0; i < names.Count; i++)
         {
-            UnityEngine.PlayerPrefs.SetString("player" + (i + 1), list2[i]);
+            UnityEngine.PlayerPrefs.SetString("player" + (i + 1), names[i]);
         }
     }
 
@@ -771,26 +763,26 @@ public class UISetup : MonoBehaviour {
         int result = 0;
         this.playerName = new List<string>();
         this.playerImage = new List<Sprite>();
-        List<Transform> list = new List<Transform>();
+        List<Transform> rows = new List<Transform>();
         for (int i = 0; i < this.user_content.childCount; i++)
         {
             if (this.user_content.GetChild(i).name.Equals("USER"))
             {
-                list.Add(this.user_content.GetChild(i));
+                rows.Add(this.user_content.GetChild(i));
             }
         }
         int n = 0;
-        foreach (Transform current in list)
+        foreach (Transform row in rows)
         {
             n++;
-            string text = current.transform.transform.FindChild("Text").transform.GetComponent<Text>().text;
+            string text = row.FindChild("Text").GetComponent<Text>().text;
             // A row whose name is blank or only spaces is given the first free "Player n" name
             // ("Joueur n" in French), both in its field and in playerName.
             text = text.Trim();
             if (!text.Equals(string.Empty))
             {
-                this.playerName.Add(current.transform.transform.FindChild("Text").transform.GetComponent<Text>().text);
-                this.playerImage.Add(current.transform.FindChild("user_picture").GetComponent<Image>().sprite);
+                this.playerName.Add(row.FindChild("Text").GetComponent<Text>().text);
+                this.playerImage.Add(row.FindChild("user_picture").GetComponent<Image>().sprite);
             }
             else
             {
@@ -831,8 +823,8 @@ public class UISetup : MonoBehaviour {
                 {
                     if (!this.user_content.GetChild(i).name.Equals("ADDUser"))
                     {
-                        string text2 = this.user_content.transform.GetChild(i).GetComponent<InputField>().text.Trim();
-                        if (!isSet && text2.Equals(string.Empty))
+                        string rowName = this.user_content.transform.GetChild(i).GetComponent<InputField>().text.Trim();
+                        if (!isSet && rowName.Equals(string.Empty))
                         {
                             isSet = true;
                             this.user_content.transform.GetChild(i).GetComponent<InputField>().text = defaultName + nPlayer;
@@ -842,7 +834,6 @@ public class UISetup : MonoBehaviour {
                         }
                     }
                 }
-                text = defaultName + nPlayer;
                 this.playerName.Add(defaultName + nPlayer);
             }
         }
@@ -931,37 +922,35 @@ public class UISetup : MonoBehaviour {
         UnityEngine.Object.Destroy(this.tempPlayer.gameObject);
         if (this.playerName.Count != 0)
         {
-            List<string> list = new List<string>();
-            List<Sprite> list2 = new List<Sprite>();
-            List<Transform> list3 = new List<Transform>();
+            List<string> names = new List<string>();
+            List<Transform> rows = new List<Transform>();
             for (int i = 0; i < this.user_content.childCount; i++)
             {
                 if (this.user_content.GetChild(i).name.Equals("USER") && this.user_content.GetChild(i) != this.tempPlayer)
                 {
-                    list3.Add(this.user_content.GetChild(i));
+                    rows.Add(this.user_content.GetChild(i));
                 }
             }
-            foreach (Transform current in list3)
+            foreach (Transform row in rows)
             {
-                string text = current.transform.FindChild("Text").transform.GetComponent<Text>().text;
+                string text = row.FindChild("Text").GetComponent<Text>().text;
                 text = text.Trim();
                 if (!text.Equals(string.Empty))
                 {
-                    list.Add(current.transform.FindChild("Text").transform.GetComponent<Text>().text);
-                    list2.Add(current.transform.FindChild("user_picture").GetComponent<Image>().sprite);
+                    names.Add(row.FindChild("Text").GetComponent<Text>().text);
                 }
             }
-            bool flag = false;
+            bool found = false;
             // Searches from the current player onward for the first name still present and points
             // PlayerNumber to that name's new 1-based position.
             for (int j = UnityEngine.PlayerPrefs.GetInt("PlayerNumber", 1) - 1; j < this.playerName.Count; j++)
             {
-                for (int k = 0; k < list.Count; k++)
+                for (int k = 0; k < names.Count; k++)
                 {
-                    if (!flag && this.playerName[j].Equals(list[k]))
+                    if (!found && this.playerName[j].Equals(names[k]))
                     {
-                        flag = true;
-                        if (k + 1 <= list.Count)
+                        found = true;
+                        if (k + 1 <= names.Count)
                         {
                             UnityEngine.PlayerPrefs.SetInt("PlayerNumber", k + 1);
                         }
@@ -976,12 +965,12 @@ public class UISetup : MonoBehaviour {
             // before it.
             for (int j = 0; j < UnityEngine.PlayerPrefs.GetInt("PlayerNumber", 1) - 1; j++)
             {
-                for (int k = 0; k < list.Count; k++)
+                for (int k = 0; k < names.Count; k++)
                 {
-                    if (!flag && this.playerName[j].Equals(list[k]))
+                    if (!found && this.playerName[j].Equals(names[k]))
                     {
-                        flag = true;
-                        if (k + 1 <= list.Count)
+                        found = true;
+                        if (k + 1 <= names.Count)
                         {
                             UnityEngine.PlayerPrefs.SetInt("PlayerNumber", k + 1);
                         }
@@ -993,7 +982,7 @@ public class UISetup : MonoBehaviour {
                 }
             }
             // Falls back to the first player when no remaining name matches.
-            if (!flag || UnityEngine.PlayerPrefs.GetInt("PlayerNumber") < 1)
+            if (!found || UnityEngine.PlayerPrefs.GetInt("PlayerNumber") < 1)
             {
                 UnityEngine.PlayerPrefs.SetInt("PlayerNumber", 1);
             }
